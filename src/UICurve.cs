@@ -48,7 +48,7 @@ public class UICurve:MonoBehaviour
 	[SerializeField]
 	private Vector3 cur_start_pos;
 
-	//下面的贝塞尔控制点是相对值，以cur_start_pos为原点。
+	//下面的贝塞尔控制点是相对值：cur_p3以cur_start_pos为原点，cur_p4以cur_end_pos为原点。
 	[HideInInspector]
 	[SerializeField]
 	private Vector3 cur_end_pos;
@@ -139,10 +139,11 @@ public class UICurve:MonoBehaviour
 	{
 		cur_start_pos=WorldToScreen (start_pos);
 		cur_end_pos=WorldToScreen(end_pos);
-		// Control points are stored relative to the start, while the end stays absolute. For
-		// example, a start at (100,200) and p3 at (150,260) give cur_p3 = (50,60).
+		// Each control point is stored relative to its own end of the curve, as Bezier3 reads
+		// them, while the ends stay absolute. For example, a start at (100,200) and p3 at
+		// (150,260) give cur_p3 = (50,60).
 		cur_p3= WorldToScreen(p3) - cur_start_pos;
-		cur_p4=WorldToScreen(p4) - cur_start_pos;
+		cur_p4=WorldToScreen(p4) - cur_end_pos;
         
 	}
 
