@@ -270,17 +270,15 @@ internal class PoolGenerator<T> where T : class
             Capacity *= 2;
         else if (growStep == -2)
         {
-            // Round-robin reclaim: m_StopIndex wraps at Count - 1, so the last item is never
-            // picked. With a single item this indexes m_ItemPool[0] only.
             while (!Collect(m_ItemPool[m_StopIndex].itemObject))
             {
                 ++m_StopIndex;
-                if (m_StopIndex >= m_ItemPool.Count - 1)
+                if (m_StopIndex >= m_ItemPool.Count)
                     m_StopIndex = 0;
             }
 
             ++m_StopIndex;
-            if (m_StopIndex >= m_ItemPool.Count - 1)
+            if (m_StopIndex >= m_ItemPool.Count)
                 m_StopIndex = 0;
         }
         else
