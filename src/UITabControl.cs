@@ -138,7 +138,7 @@ public class UITabControl : MonoBehaviour {
 
         #region 事件处理
 
-        private void Destory()
+        private void OnDestroy()
         {
             onSelect = null;
             onSwitchGuard = null;

@@ -31,7 +31,7 @@ public class UITabItem : MonoBehaviour
 
     public System.Action<int> OnClickEvent = null;
 
-    private void OnDestory()
+    private void OnDestroy()
     {
         OnClickEvent = null;
     }
