@@ -63,11 +63,12 @@ public class RuntimeHelperTests
     }
 
     [Fact]
-    public void DottedNamesAreReadAsAssemblyNames()
+    public void NamespacedNamesAreFoundInTheAssemblyThatDefinesThem()
     {
-        Assert.Same(typeof(UITabItem).Assembly, RuntimeHelper.GetAssembly("UIScripts.Anything"));
-        Assert.Null(RuntimeHelper.GetType("UISystem.Controls.UITabGroupItem"));
-        Assert.Null(RuntimeHelper.Instance("UISystem.Controls.UITabGroupItem"));
+        Assert.Null(RuntimeHelper.GetAssembly("UIScripts.Anything"));
+        Assert.Same(typeof(UITabItem).Assembly, RuntimeHelper.GetAssembly("UISystem.Controls.UITabGroupItem"));
+        Assert.Equal("Basic.Link", RuntimeHelper.GetType("Basic.Link").FullName);
+        Assert.NotNull(RuntimeHelper.Instance("basic.link"));
     }
 
     [Fact]

@@ -60,11 +60,7 @@ namespace Assistant
         public static object Instance(string className)
         {
             Assembly assembly = GetAssembly(className);
-            // If GetAssembly finds nothing, the fallbacks below are never tried.
-            if (assembly == null)
-                return null;
-
-            object obj = assembly.CreateInstance(className, true);
+            object obj = assembly == null ? null : assembly.CreateInstance(className, true);
             if (obj != null)
             {
                 return obj;
@@ -95,9 +91,8 @@ namespace Assistant
             if (className == string.Empty)
                 return null;
 
-            // A dotted name is read as "AssemblyName.Type": the first segment must equal an
-            // assembly's simple name. For "Foo.Bar" the assembly named "Foo" is returned whether
-            // or not it contains "Foo.Bar".
+            // For a dotted name, an assembly whose simple name is the first segment wins if it
+            // defines the type; otherwise the first assembly that defines it is returned.
             string[] names = className.Split('.');
             if (names.Length == 1)
             {
@@ -117,12 +112,12 @@ namespace Assistant
             foreach (Assembly t in assemblies)
             {
                 AssemblyName name = t.GetName();
-                if (name.Name == assemblyName)
+                if (name.Name == assemblyName && t.GetType(className) != null)
                 {
                     return t;
                 }
             }
-            return null;
+            return Array.Find(assemblies, t => t.GetType(className) != null);
         }
 
         public static Type GetType(string className)
