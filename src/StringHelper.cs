@@ -57,14 +57,14 @@ internal static class StringHelper
 
     static public int LowerHashCode(string str)
     {
-        // Strings of 256 or more characters are only logged; the indexing below then throws
-        // IndexOutOfRangeException.
+        // Strings of 256 or more characters are logged and hashed in a new buffer, as the pool
+        // has none that long.
         if (str.Length >= ms_CharArrayPool.Length)
         {
             DebugHelper.LogException(new Exception("str out of range " + ms_CharArrayPool.Length + " count."));
         }
 
-        char[] array = ms_CharArrayPool[str.Length];
+        char[] array = str.Length < ms_CharArrayPool.Length ? ms_CharArrayPool[str.Length] : new char[str.Length];
 
         Array.Clear(array, 0, array.Length);
         for (int i = 0; i < str.Length; ++i)
@@ -94,7 +94,7 @@ internal static class StringHelper
             DebugHelper.LogException(new Exception("str out of range " + ms_CharArrayPool.Length + " count."));
         }
 
-        char[] array = ms_CharArrayPool[str.Length];
+        char[] array = str.Length < ms_CharArrayPool.Length ? ms_CharArrayPool[str.Length] : new char[str.Length];
 
         Array.Clear(array, 0, array.Length);
         for (int i = 0; i < str.Length; ++i)

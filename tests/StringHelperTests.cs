@@ -23,10 +23,14 @@ public class StringHelperTests
     }
 
     [Fact]
-    public void PathHashCodeTreatsBackslashesAsSlashes()
+    public void PathHashCodeTreatsBackslashesAsSlashesAndLongStringsAreHashed()
     {
         Assert.Equal(StringHelper.PathHashCode("a/b"), StringHelper.PathHashCode("A\\b"));
         Assert.NotEqual(StringHelper.LowerHashCode("a/b"), StringHelper.LowerHashCode("A\\b"));
+
+        string longPath = new string('a', 300) + "/b";
+        Assert.Equal(StringHelper.ArrayHashCode(longPath.ToCharArray()), StringHelper.PathHashCode(longPath.ToUpper().Replace('/', '\\')));
+        Assert.Equal(StringHelper.ArrayHashCode(longPath.ToCharArray()), StringHelper.LowerHashCode(longPath.ToUpper()));
     }
 
     [Fact]
