@@ -13,7 +13,7 @@ public abstract class UITweenData
 	public float duration = 1f;
 	public float delay = 0f;
 	public bool ignoreTimeScale = true;
-	public AnimationCurve animationCurve = new AnimationCurve();
+	public AnimationCurve animationCurve = new AnimationCurve(new Keyframe(0f, 0f, 0f, 1f), new Keyframe(1f, 1f, 1f, 0f));
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	public bool enabled = true;
 }

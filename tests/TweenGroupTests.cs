@@ -37,6 +37,7 @@ public class TweenGroupTests
             Assert.Equal(move.to, position.to);
             Assert.Equal(0.5f, position.duration);
             Assert.Equal(UITweener.Style.PingPong, position.style);
+            Assert.Equal(1f, position.animationCurve.keys[position.animationCurve.keys.Length - 1].value);
             Assert.Equal(0f, go.GetComponent<TweenAlpha>().to);
             Assert.NotNull(go.GetComponent<TweenScale>());
             Assert.NotNull(go.GetComponent<TweenColor>());

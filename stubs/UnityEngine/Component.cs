@@ -113,7 +113,28 @@ namespace UnityEngine
 
     public class Texture2D : Object { }
 
-    public class AnimationCurve { }
+    /// <summary>
+    /// Holds its keys only; nothing here evaluates a curve.
+    /// </summary>
+    public class AnimationCurve
+    {
+        public Keyframe[] keys;
+
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+    }
+
+    public struct Keyframe
+    {
+        public float time, value, inTangent, outTangent;
+
+        public Keyframe(float time, float value, float inTangent, float outTangent)
+        {
+            this.time = time;
+            this.value = value;
+            this.inTangent = inTangent;
+            this.outTangent = outTangent;
+        }
+    }
 
     /// <summary>
     /// A plain orthographic camera: pixelsPerUnit screen pixels to a world unit, with its position
