@@ -60,6 +60,8 @@ public class RuntimeHelperTests
         RuntimeSampleBase.calls.Clear();
         Assert.Single(RuntimeHelper.InvokeSubClassMethod(typeof(RuntimeSampleBase), "Register", "tab"));
         Assert.Equal(new[] { "tab" }, RuntimeSampleBase.calls);
+        Assert.Single(RuntimeHelper.InvokeSubClassMethod(typeof(RuntimeSampleBase), "Register", (object)null));
+        Assert.Equal(new[] { "tab", null }, RuntimeSampleBase.calls);
     }
 
     [Fact]

@@ -405,8 +405,8 @@ namespace Assistant
 		private static bool CheckArguments(MethodInfo method, object[] args)
 		{
 			Type[] types = new Type[args.Length];
-			// A null argument throws here, because its type cannot be read.
-			for(int i = 0; i < args.Length; i++) types[i] = args[i].GetType();
+			// A null argument has no type; it is left null and matches any reference parameter.
+			for(int i = 0; i < args.Length; i++) types[i] = args[i] == null ? null : args[i].GetType();
 			return CheckArgumentTypes(types, method);
 		}
 		
@@ -429,7 +429,7 @@ namespace Assistant
 			foreach(Type type in types)
 			{
 				ParameterInfo parameter = parameters[i];
-				if(type != parameter.ParameterType)
+				if(type == null ? parameter.ParameterType.IsValueType : type != parameter.ParameterType)
 				{
 					Debug.LogWarning("Parameter type mismatch at parameter " + i + ". Expected: " + type + " Got: " + parameter.ParameterType + " in " + method.DeclaringType + "." + method.Name);
 					return false;
