@@ -291,7 +291,7 @@ internal class PoolGenerator<T> where T : class
 
     /// <summary>
     /// Matches by reference identity; returns false when obj is not in this pool. Collecting an
-    /// already free item still raises ResidueCount.
+    /// already free item changes nothing.
     /// </summary>
     public bool Collect(T obj)
     {
@@ -303,6 +303,9 @@ internal class PoolGenerator<T> where T : class
             PoolItem item = m_ItemPool[i];
             if (item.itemObject == obj)
             {
+                if (!item.used)
+                    return true;
+
                 ++m_ResidueCount;
                 item.used = false;
 
