@@ -91,7 +91,7 @@ public class UITabControl : MonoBehaviour {
                 for ( int i = 0; i < transform.childCount; i++ )
                 {
                     Transform child = transform.GetChild( i );
-                    UITabItem item = child.GetComponentInChildren<UITabItem>();
+                    UITabItem item = child.GetComponentInChildren<UITabItem>( true );
                     if ( item == null )
                     {
                         // 判断有无collider，如果没有则跳过
@@ -129,7 +129,7 @@ public class UITabControl : MonoBehaviour {
                 }
 
                 // 按照tabItem的index排序（为了与编辑器中的顺序保持一致）
-                tabItems.Sort( (UITabItem a, UITabItem b) => { if ( a.index < b.index ) return -1; else return 1; } );
+                tabItems.Sort( (UITabItem a, UITabItem b) => { return a.index.CompareTo( b.index ); } );
             }
         }
 
@@ -244,9 +244,14 @@ public class UITabControl : MonoBehaviour {
             get { return selectIndex_; }
             set
             {
-                // -1 is ignored, so this setter cannot clear the selection.
+                // -1 clears the selection and unchecks every tab, without asking the guards.
                 if ( value == -1 )
+                {
+                    selectIndex_ = -1;
+                    for ( int i = 0; i < tabItems.Count; i++ )
+                        tabItems[i].value = false;
                     return;
+                }
                 Set( value );
             }
         }

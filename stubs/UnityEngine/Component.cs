@@ -23,9 +23,9 @@ namespace UnityEngine
 
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 
-        public T GetComponentInChildren<T>()
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            T[] found = GetComponentsInChildren<T>();
+            T[] found = GetComponentsInChildren<T>(includeInactive);
             return found.Length > 0 ? found[0] : default(T);
         }
 
