@@ -160,6 +160,9 @@ public class UICurve:MonoBehaviour
 			// moved anchors need WorldToNGUI or SetParameter first.
 			bezier.Set (cur_start_pos, cur_p3, cur_p4, cur_end_pos);
 		}
+		// The curve may have changed, so no cached point is reused.
+		last_pos = Vector3.zero;
+		last_x = last_y = float.NaN;
 	}
 
 	private bool CreateBezier ()
