@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Cubic Bezier curve in polynomial form A t³ + B t² + C t + p0; coefficients are recomputed lazily
-/// whenever a control point changes.
+/// whenever a control point changes. p1 is an offset from p0 and p2 an offset from p3, as UICurve
+/// passes them, so SetParam works with p0 + p1 and p3 + p2.
 /// </summary>
 internal class Bezier3
 {
