@@ -264,11 +264,11 @@ internal class PoolGenerator<T> where T : class
 
 
         // No free slot was found; grow or reclaim by growStep, then retry through recursion.
-        if (growStep == -1)
+        if (growStep == (int)PoolGrowMode.Add)
             Capacity += m_OriginCount;
-        else if (growStep == 0)
+        else if (growStep == (int)PoolGrowMode.Multiple)
             Capacity *= 2;
-        else if (growStep == -2)
+        else if (growStep == (int)PoolGrowMode.Stop)
         {
             while (!Collect(m_ItemPool[m_StopIndex].itemObject))
             {
