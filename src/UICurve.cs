@@ -196,9 +196,9 @@ public class UICurve:MonoBehaviour
 		return last_pos;
 	}
 
-	private float GetXFormY (float target_y)
+	private float GetXFromY (float target_y)
 	{
-		// This shares last_x and last_y with GetYFormX. Here range is compared against screen
+		// This shares last_x and last_y with GetYFromX. Here range is compared against screen
 		// pixels, not time.
 		if (Mathf.Abs (target_y - last_y) < range) {
 			return last_x;
@@ -210,7 +210,7 @@ public class UICurve:MonoBehaviour
 		}
 	}
 		
-	private float GetYFormX (float target_x)
+	private float GetYFromX (float target_x)
 	{
 		if (Mathf.Abs (target_x - last_x) < range) {
 			return last_y;
@@ -236,7 +236,7 @@ public class UICurve:MonoBehaviour
 		if(target_y <=cur_start_pos.y && target_y >=cur_end_pos.y||
            (target_y >=cur_start_pos.y && target_y <=cur_end_pos.y))
 		{
-			pos.position = currentCamera.ScreenToWorldPoint(CancelScale(new Vector3 (GetXFormY(target_y),target_y,0)));
+			pos.position = currentCamera.ScreenToWorldPoint(CancelScale(new Vector3 (GetXFromY(target_y),target_y,0)));
 		}
 	}
 	public void SetPointAtX(Transform pos)
@@ -250,7 +250,7 @@ public class UICurve:MonoBehaviour
 		if(target_x <=cur_start_pos.x && target_x >=cur_end_pos.x||
 			(target_x >=cur_start_pos.x && target_x <=cur_end_pos.x))
 		{
-			float return_y = GetYFormX(target_x);
+			float return_y = GetYFromX(target_x);
 			//z=0
 			Vector3 temp_change = new Vector3 (target_x,return_y,0);
 			pos.position = currentCamera.ScreenToWorldPoint (CancelScale(temp_change));
