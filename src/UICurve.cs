@@ -122,8 +122,7 @@ public class UICurve:MonoBehaviour
 	//世界空间转换到屏幕空间（NGUI的空间实际上就是屏幕坐标。
 	public Vector3 WorldToScreen (Transform pos)
 	{
-		Vector3 scr_pos = currentCamera.WorldToScreenPoint (pos.position);
-		return scr_pos;
+		return currentCamera.WorldToScreenPoint (pos.position);
 	}
 	Vector3 Scale (Vector3 old)
 	{
@@ -229,8 +228,7 @@ public class UICurve:MonoBehaviour
 			return;
         if (!CreateBezier ())
             return;
-		Vector3 temp_point = WorldToScreen(pos); //注,该点的位置是由WorldToScreen而来
-		float target_y = temp_point.y;
+		float target_y = WorldToScreen(pos).y; //注,该点的位置是由WorldToScreen而来
 		// pos is moved only when its screen y lies between the start and end y, in either
 		// direction. Otherwise it is left where it is.
 		if(target_y <=cur_start_pos.y && target_y >=cur_end_pos.y||
@@ -245,15 +243,12 @@ public class UICurve:MonoBehaviour
 			return;
 		if (!CreateBezier ())
 			return;
-		Vector3 temp_point = WorldToScreen(pos); //注,该点的位置是由WorldToScreen而来
-		float target_x = temp_point.x;
+		float target_x = WorldToScreen(pos).x; //注,该点的位置是由WorldToScreen而来
 		if(target_x <=cur_start_pos.x && target_x >=cur_end_pos.x||
 			(target_x >=cur_start_pos.x && target_x <=cur_end_pos.x))
 		{
-			float return_y = GetYFromX(target_x);
 			//z=0
-			Vector3 temp_change = new Vector3 (target_x,return_y,0);
-			pos.position = currentCamera.ScreenToWorldPoint (CancelScale(temp_change));
+			pos.position = currentCamera.ScreenToWorldPoint (CancelScale(new Vector3 (target_x,GetYFromX(target_x),0)));
 		}
 	}
 }
