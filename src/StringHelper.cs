@@ -119,12 +119,12 @@ internal static class StringHelper
     {
         int i = 0;
         int len = array.Length - 1;
-        int hash1 = 0;
+        int hash = 0;
 
         while (i < len)
         {
-            hash1 = ((hash1 << 5) - hash1) + array[i];
-            hash1 = ((hash1 << 5) - hash1) + array[i + 1];
+            hash = ((hash << 5) - hash) + array[i];
+            hash = ((hash << 5) - hash) + array[i + 1];
 
             i += 2;
         }
@@ -132,10 +132,10 @@ internal static class StringHelper
         ++len;
         if (i < len)
         {
-            hash1 = ((hash1 << 5) - hash1) + array[i];
+            hash = ((hash << 5) - hash) + array[i];
         }
 
-        return hash1;
+        return hash;
     }
 
     static public bool IsNeedRedownload(string version)
